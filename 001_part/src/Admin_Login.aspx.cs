@@ -1,0 +1,45 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.OleDb;
+
+public partial class Admin_Login : System.Web.UI.Page
+{
+    OleDbConnection conn = ConnDb.CreateConnection();
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        
+    }
+    protected void LinkButton1_Click(object sender, EventArgs e)
+    {
+        conn.Open();
+        OleDbCommand cmd = new OleDbCommand("Select * From [admin]  Where ([name] = @name) And ([pwd]=@pwd)", conn);
+        cmd.Parameters.Add(new OleDbParameter("@name", OleDbType.VarChar, 50));
+        cmd.Parameters["@name"].Value = this.TextBox1.Text;
+        cmd.Parameters.Add(new OleDbParameter("@pwd", OleDbType.VarChar, 50));
+        cmd.Parameters["@pwd"].Value = MD5.md5l(this.TextBox2.Text);
+        OleDbDataReader cmd1 = cmd.ExecuteReader();
+        if (cmd1.Read())
+        {
+            cmd1.Close();
+            conn.Close();
+
+            Response.Cookies["DttAdminCookies"].Value = "Yes";
+            Response.Redirect("admin_Main.aspx");
+        }
+        else
+        {
+            cmd1.Close();
+            conn.Close();
+
+            Response.Cookies["DttAdminCookies"].Value = "No";
+            Response.Redirect("admin_login.aspx");
+        }
+        cmd1.Close();
+        conn.Close();
+    }
+}
