@@ -62,7 +62,7 @@ public class Browser
 {
     readonly HttpClient http;
     public string Page;
-    Uri pageUri;
+    public Uri PageUri;
 
     public Browser(Site site)
     {
@@ -70,6 +70,24 @@ public class Browser
     }
 
     public string Get(string path) { return Send(new HttpRequestMessage(HttpMethod.Get, path)); }
+
+    // Submits a photo as a visitor does: an image picked on the camera's stand-in, then its name and note on UploadPage.
+    public string Submit(string name, string note)
+    {
+        Get("Camera.aspx");
+        var form = Form("Button1");
+        form.Add(new ByteArrayContent(new byte[] { 71, 73, 70, 56, 57, 97 }), "\"" + Name("FileUpload1") + "\"", "\"me.gif\"");
+        Post(form);
+        return PostBack("Button1", "TextBox1", name, "TextBox2", note);
+    }
+
+    // The text of the control with this ID, and where it links to (null where it links nowhere).
+    public string Text(string id) { return Regex.Match(Page, "id=\"(?:\\w+_)?" + id + "\"[^>]*>([^<]*)<").Groups[1].Value; }
+    public string Href(string id)
+    {
+        var href = Regex.Match(Page, "id=\"(?:\\w+_)?" + id + "\"(?: href=\"([^\"]*)\")?").Groups[1];
+        return href.Success ? WebUtility.HtmlDecode(href.Value) : null;
+    }
 
     // Posts the page's form back as a click on the control: a LinkButton through __EVENTTARGET, a Button by its name.
     public string PostBack(string control, params string[] fields) { return Post(Form(control, fields)); }
@@ -100,14 +118,14 @@ public class Browser
     public string Post(MultipartFormDataContent form)
     {
         string action = WebUtility.HtmlDecode(Regex.Match(Page, "<form [^>]*action=\"([^\"]*)\"").Groups[1].Value);
-        return Send(new HttpRequestMessage(HttpMethod.Post, new Uri(pageUri, action)) { Content = form });
+        return Send(new HttpRequestMessage(HttpMethod.Post, new Uri(PageUri, action)) { Content = form });
     }
 
     string Send(HttpRequestMessage request)
     {
         var response = http.Send(request);
         response.EnsureSuccessStatusCode();
-        pageUri = response.RequestMessage.RequestUri;
+        PageUri = response.RequestMessage.RequestUri;
         return Page = response.Content.ReadAsStringAsync().Result;
     }
 }
