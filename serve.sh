@@ -17,6 +17,8 @@ http {
     server {
         listen 127.0.0.1:$2;
         root $site;
+        # Mono's IOMAP no longer folds letter case: the code links admin_Main.aspx also as admin_main.aspx.
+        rewrite (?i)^/admin_main\.aspx\$ /admin_Main.aspx;
         location / {
             include /etc/nginx/fastcgi_params;
             fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;

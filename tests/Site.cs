@@ -81,6 +81,13 @@ public class Browser
         return PostBack("Button1", "TextBox1", name, "TextBox2", note);
     }
 
+    // Logs in as the admin does; the browser ends on admin_Main.aspx where the password is right.
+    public string Login(string password)
+    {
+        Get("admin_login.aspx");
+        return PostBack("LinkButton1", "TextBox1", "admin", "TextBox2", password);
+    }
+
     // The text of the control with this ID, and where it links to (null where it links nowhere).
     public string Text(string id) { return Regex.Match(Page, "id=\"(?:\\w+_)?" + id + "\"[^>]*>([^<]*)<").Groups[1].Value; }
     public string Href(string id)

@@ -15,13 +15,19 @@ public class VisitorTests
         return string.Join(",", Regex.Matches(html, "ddt_xx.aspx\\?id=(\\d+)'").Select(m => m.Groups[1].Value));
     }
 
+    void AddPhotos(int count)
+    {
+        site.Sql($"with recursive n(i) as (select 1 union all select i+1 from n where i<{count}) insert into img(imgname,name,bz,ip) select 'x.gif','x','','' from n");
+    }
+
     [Fact]
     public void HomeShowsTheSettingsAndTheNewestMostViewedAndMostCommentedFive()
     {
-        site.Sql("insert into img(imgname,name,bz,ip) values ('a.gif','a','',''),('b.gif','b','',''),('c.gif','c','',''),('d.gif','d','',''),('e.gif','e','',''),('f.gif','f','','')");
-        site.Sql("update img set dj=(select max(dj) from img)+1, pl=(select max(pl) from img)+1 where name='a'");
+        AddPhotos(6);
+        string viewed = site.Sql("select max(myid) from img");
+        site.Sql($"update img set dj=(select max(dj) from img)+1, pl=(select max(pl) from img)+1 where myid={viewed}");
         new Browser(site).Submit("最新", "");
-        string newest = site.Sql("select max(myid) from img"), viewed = site.Sql("select myid from img where name='a'");
+        string newest = site.Sql("select max(myid) from img");
         site.Sql("update Install set wzname='小站', wzurl='http://site.test/', wzltname='论坛', wzlturl='http://bbs.test/', zzemail='me@site.test', zzqq='12345'");
 
         string page = new Browser(site).Get("Default.aspx");
@@ -39,7 +45,7 @@ public class VisitorTests
     [Fact]
     public void GalleryListsTheNewestFirstFifteenAPage()
     {
-        site.Sql("with recursive n(i) as (select 1 union all select i+1 from n where i<16) insert into img(imgname,name,bz,ip) select 'x.gif','x','','' from n");
+        AddPhotos(16);
         var browser = new Browser(site);
         browser.Submit("最新的", "");
         string page = browser.Get("gd.aspx");
@@ -52,7 +58,7 @@ public class VisitorTests
     [Fact]
     public void GalleryPagesByNumberFirstAndLast()
     {
-        site.Sql("with recursive n(i) as (select 1 union all select i+1 from n where i<16) insert into img(imgname,name,bz,ip) select 'x.gif','x','','' from n");
+        AddPhotos(16);
         var browser = new Browser(site);
         browser.Get("gd.aspx?Page=False");
         string last = browser.Text("Label2");
@@ -137,19 +143,15 @@ public class VisitorTests
     public void SubmittedPhotoIsSavedStoredAndListed()
     {
         var browser = new Browser(site);
-        browser.Get("Camera.aspx");
-        var form = browser.Form("Button1");
-        form.Add(new System.Net.Http.ByteArrayContent(new byte[] { 1, 2, 3 }), "\"" + browser.Name("FileUpload1") + "\"", "\"me.jpg\"");
-        browser.Post(form);
-        string file = browser.PageUri.Query.Substring("?filename=".Length);
-        Assert.EndsWith(".jpg", file);
-        Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(site.Root, "image_photo", file)));
-        Assert.Contains("src=\"image_photo/" + file + "\"", browser.Page);
-        string answer = browser.PostBack("Button1", "TextBox1", "新照片", "TextBox2", "说明");
-        Assert.Contains("location='gd.aspx'", answer);
+        Assert.Contains("location='gd.aspx'", browser.Submit("新照片", "说明"));
+        string file = site.Sql("select imgname from img where myid=(select max(myid) from img)");
+        Assert.Matches("^\\w{32}\\.gif$", file);
+        Assert.Equal("GIF89a", File.ReadAllText(Path.Combine(site.Root, "image_photo", file)));
         Assert.Equal("新照片|说明|127.0.0.1", site.Sql($"select name,bz,ip from img where imgname='{file}'"));
+        Assert.Contains("id=" + site.Sql("select max(myid) from img") + "'", browser.Get("gd.aspx"));
 
         browser.Get("UploadPage.aspx?filename=" + file);
+        Assert.Contains("src=\"image_photo/" + file + "\"", browser.Page);
         browser.PostBack("Button2");
         Assert.Equal("/Default.aspx", browser.PageUri.AbsolutePath);
     }
