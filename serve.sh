@@ -11,6 +11,7 @@ error_log $run/error.log;
 events {}
 http {
     access_log off;
+    charset utf-8;
     client_body_temp_path $run/body;
     fastcgi_temp_path $run/fastcgi;
     client_max_body_size 20m;
