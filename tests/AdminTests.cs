@@ -50,11 +50,20 @@ public class AdminTests
     }
 
     [Fact]
-    public void AdminPagesAnswerWithTheGuardWithoutTheCookie()
+    public void AdminPagesAnswerWithTheGuardAndDoNothingWithoutALogin()
     {
+        string id = PhotoWithComment("守卫");
+        string comment = site.Sql($"select id from img_pl where imgid={id}");
         var browser = new Browser(site);
-        foreach (string page in new[] { "admin_Main.aspx", "admin_jb.aspx", "admin_pwd.aspx", "Admin_Main_xx.aspx?id=" + PhotoWithComment("守卫") })
-            Assert.Contains(Guard, browser.Get(page));
+        var stale = new Browser(site);
+        stale.Cookies.Add(site.Url, new System.Net.Cookie("DttAdminCookies", "Yes"));
+        foreach (string page in new[] { "admin_Main.aspx", "admin_jb.aspx", "admin_pwd.aspx", "Admin_Main_xx.aspx?id=" + id,
+            $"Del_plok.aspx?id={comment}&XXID={id}&PLS=1", $"Del_dtt.aspx?id={id}&name=x" })
+        {
+            Assert.Equal("<script>" + Guard + ";</script>", browser.Get(page));
+            Assert.Equal("<script>" + Guard + ";</script>", stale.Get(page));
+        }
+        Assert.Equal("1|1", site.Sql($"select pl, (select count(*) from img_pl where imgid={id}) from img where myid={id}"));
     }
 
     [Fact]

@@ -61,12 +61,13 @@ public class SiteCollection : ICollectionFixture<Site> { }
 public class Browser
 {
     readonly HttpClient http;
+    public readonly CookieContainer Cookies = new CookieContainer();
     public string Page;
     public Uri PageUri;
 
     public Browser(Site site)
     {
-        http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = site.Url };
+        http = new HttpClient(new HttpClientHandler { CookieContainer = Cookies }) { BaseAddress = site.Url };
     }
 
     public string Get(string path) { return Send(new HttpRequestMessage(HttpMethod.Get, path)); }

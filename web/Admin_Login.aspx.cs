@@ -28,6 +28,7 @@ public partial class Admin_Login : System.Web.UI.Page
             cmd1.Close();
             conn.Close();
 
+            Session["DttAdminCookies"] = "Yes";
             Response.Cookies["DttAdminCookies"].Value = "Yes";
             Response.Redirect("admin_Main.aspx");
         }
@@ -36,6 +37,7 @@ public partial class Admin_Login : System.Web.UI.Page
             cmd1.Close();
             conn.Close();
 
+            Session.Remove("DttAdminCookies");
             Response.Cookies["DttAdminCookies"].Value = "No";
             Response.Redirect("admin_login.aspx");
         }

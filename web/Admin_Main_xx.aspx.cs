@@ -21,10 +21,11 @@ public partial class Admin_Main_xx : System.Web.UI.Page
     }
     void YZ()
     {
-        if (Request.Cookies["DttAdminCookies"] == null || Request.Cookies["DttAdminCookies"].Value == "" || Request.Cookies["DttAdminCookies"].Value == "No")
+        if (Request.Cookies["DttAdminCookies"] == null || Request.Cookies["DttAdminCookies"].Value == "" || Request.Cookies["DttAdminCookies"].Value == "No" || Session["DttAdminCookies"] == null)
         {
             Response.Cookies["DttAdminCookies"].Value = "No";
             Response.Write("<script>alert('登陆超时或您还没有登陆!请重新登陆!');top.location='admin_login.aspx';</script>");
+            Response.End();
         }
     }
 

@@ -12,10 +12,21 @@ public partial class Del_dtt : System.Web.UI.Page
     OleDbConnection conn = ConnDb.CreateConnection();
     protected void Page_Load(object sender, EventArgs e)
     {
+        YZ();
         DelWJ();
         DelDb();
         DelPl();
         Response.Write("<script>alert('删除成功!');top.location='admin_main.aspx';</script>");
+    }
+
+    void YZ()
+    {
+        if (Request.Cookies["DttAdminCookies"] == null || Request.Cookies["DttAdminCookies"].Value == "" || Request.Cookies["DttAdminCookies"].Value == "No" || Session["DttAdminCookies"] == null)
+        {
+            Response.Cookies["DttAdminCookies"].Value = "No";
+            Response.Write("<script>alert('登陆超时或您还没有登陆!请重新登陆!');top.location='admin_login.aspx';</script>");
+            Response.End();
+        }
     }
 
     void DelWJ()

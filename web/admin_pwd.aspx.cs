@@ -17,10 +17,11 @@ public partial class admin_pwd : System.Web.UI.Page
 
     void YZ()
     {
-        if (Request.Cookies["DttAdminCookies"] == null || Request.Cookies["DttAdminCookies"].Value == "" || Request.Cookies["DttAdminCookies"].Value == "No")
+        if (Request.Cookies["DttAdminCookies"] == null || Request.Cookies["DttAdminCookies"].Value == "" || Request.Cookies["DttAdminCookies"].Value == "No" || Session["DttAdminCookies"] == null)
         {
             Response.Cookies["DttAdminCookies"].Value = "No";
             Response.Write("<script>alert('登陆超时或您还没有登陆!请重新登陆!');top.location='admin_login.aspx';</script>");
+            Response.End();
         }
     }
     protected void LinkButton1_Click(object sender, EventArgs e)
@@ -54,6 +55,7 @@ public partial class admin_pwd : System.Web.UI.Page
         conn.Open();
         cmd.ExecuteNonQuery();
         conn.Close();
+        Session.Remove("DttAdminCookies");
         Response.Cookies["DttAdminCookies"].Value = "No";
         Response.Write("<script>alert('修改密码成功!请重新登陆!');top.location='admin_login.aspx';</script>");
     }
