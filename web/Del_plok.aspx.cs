@@ -20,7 +20,7 @@ public partial class Del_plok : System.Web.UI.Page
         cmd.ExecuteNonQuery();
         conn.Close();
         UPPL();
-        Response.Write("<script>alert('删除成功!');top.location='Admin_Main_xx.aspx?id=" + Request.QueryString["XXID"] + "';</script>");
+        Response.Write("<script>alert('删除成功!');top.location='Admin_Main_xx.aspx?id=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request.QueryString["XXID"])) + "';</script>");
     }
 
     void YZ()
