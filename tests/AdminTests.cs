@@ -173,5 +173,8 @@ public class AdminTests
         Assert.Null(browser.Href("LinkButton1"));
         Assert.Equal("升级成功~~请删除本文件~~", browser.Text("LinkButton1"));
         Assert.Equal("/admin_Main.aspx", LastPath("admin"));
+        browser.Get("UPData.aspx");
+        browser.PostBack("LinkButton1");
+        Assert.Equal("/admin_Main.aspx", LastPath("admin"));
     }
 }

@@ -34,7 +34,7 @@ public partial class UPData : System.Web.UI.Page
         OleDbCommand cmd = new OleDbCommand("update [admin] set pwd=@Pwd ",conn);
 
         cmd.Parameters.Add(new OleDbParameter("@Pwd", OleDbType.VarChar, 100));
-        cmd.Parameters["@Pwd"].Value = MD5.md5l(MyPwd);
+        cmd.Parameters["@Pwd"].Value = System.Text.RegularExpressions.Regex.IsMatch(MyPwd, "^[0-9a-f]{32}$") ? MyPwd : MD5.md5l(MyPwd);
         conn.Open();
         cmd.ExecuteNonQuery();
         conn.Close();
