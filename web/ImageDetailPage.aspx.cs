@@ -17,7 +17,8 @@ public partial class ImageDetailPage : System.Web.UI.Page
 
         XXXinXi();
         PLList();
-        UPDJ();
+        if (!IsPostBack)
+            UPDJ();
 
         MySql = SQLZR.DelSQLStr(Request.QueryString["id"]);
     }
