@@ -89,15 +89,15 @@ public class AdminTests
     [Fact]
     public void PhotoShowsItsDetailsAndCommentDeleteLinks()
     {
-        string id = PhotoWithComment("管理详情");
+        string id = PhotoWithComment("管理 & 详情");
         string comment = site.Sql($"select id from img_pl where imgid={id}");
         var browser = Admin();
         string page = browser.Get("Admin_Main_xx.aspx?id=" + id);
-        Assert.Equal("管理详情", browser.Text("Label1"));
+        Assert.Equal("管理 &amp; 详情", browser.Text("Label1"));
         Assert.Equal("1", browser.Text("Label5"));
         Assert.Equal("127.0.0.1", browser.Text("Label6"));
-        Assert.Contains("说明管理详情", page);
-        Assert.Contains("评论管理详情", page);
+        Assert.Contains("说明管理 &amp; 详情", page);
+        Assert.Contains("评论管理 &amp; 详情", page);
         Assert.Contains($"Del_plok.aspx?id={comment}&XXID={id}&PLS=1", page);
     }
 

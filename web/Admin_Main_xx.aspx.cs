@@ -38,10 +38,10 @@ public partial class Admin_Main_xx : System.Web.UI.Page
         OleDbDataReader odr = cmd.ExecuteReader();
         odr.Read();
         this.Title = "管理" + odr["name"].ToString() + "的大头帖 [DTT V2.0]";
-        Label1.Text = odr["name"].ToString();
+        Label1.Text = HttpUtility.HtmlEncode(odr["name"].ToString());
         Label2.Text = odr["dj"].ToString();
         Label5.Text = odr["pl"].ToString();
-        Literal1.Text = odr["bz"].ToString();
+        Literal1.Text = HttpUtility.HtmlEncode(odr["bz"].ToString());
         Image1.ImageUrl = "image_photo/" + odr["imgname"].ToString();
         Label6.Text = odr["IP"].ToString();
         odr.Close();
