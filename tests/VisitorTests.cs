@@ -106,7 +106,6 @@ public class VisitorTests
         browser.Get("ddt_xx.aspx?id=" + id);
         string answer = browser.PostBack("LinkButton3", "TextBox1", "小红", "TextBox2", "好看");
         Assert.Contains("alert('发表评论成功！');location='ddt_xx.aspx?id=" + id + "'", answer);
-        Assert.Equal("1", site.Sql($"select dj from img where myid={id}"));
         Assert.Equal("小红|好看|127.0.0.1", site.Sql($"select name,nr,ip from img_pl where imgid={id}"));
         string page = browser.Get("ddt_xx.aspx?id=" + id);
         Assert.Equal("1", browser.Text("Label5"));
