@@ -22,10 +22,10 @@ public partial class Admin_Login : System.Web.UI.Page
         cmd.Parameters["@name"].Value = this.TextBox1.Text;
         cmd.Parameters.Add(new OleDbParameter("@pwd", OleDbType.VarChar, 50));
         cmd.Parameters["@pwd"].Value = MD5.md5l(this.TextBox2.Text);
-        OleDbDataReader cmd1 = cmd.ExecuteReader();
-        if (cmd1.Read())
+        OleDbDataReader odr = cmd.ExecuteReader();
+        if (odr.Read())
         {
-            cmd1.Close();
+            odr.Close();
             conn.Close();
 
             Session["DttAdminCookies"] = "Yes";
@@ -34,14 +34,14 @@ public partial class Admin_Login : System.Web.UI.Page
         }
         else
         {
-            cmd1.Close();
+            odr.Close();
             conn.Close();
 
             Session.Remove("DttAdminCookies");
             Response.Cookies["DttAdminCookies"].Value = "No";
             Response.Redirect("admin_login.aspx");
         }
-        cmd1.Close();
+        odr.Close();
         conn.Close();
     }
 }

@@ -33,10 +33,10 @@ public partial class Del_dtt : System.Web.UI.Page
     {
         //取虚拟路径
         string WeiZhi = Request.ApplicationPath;
-        ///获得物理路径
-        string Physics = Server.MapPath(WeiZhi);
+        //获得物理路径
+        string PhysicalPath = Server.MapPath(WeiZhi);
         //文件路径
-        string BaseDir = System.IO.Path.GetFullPath(Physics + "\\image_photo\\");
+        string BaseDir = System.IO.Path.GetFullPath(PhysicalPath + "\\image_photo\\");
         string MyPath = System.IO.Path.GetFullPath(BaseDir + Request.QueryString["name"]);
         if (!MyPath.StartsWith(BaseDir, StringComparison.OrdinalIgnoreCase))
         {

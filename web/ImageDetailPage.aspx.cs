@@ -11,7 +11,7 @@ using System.Web.SessionState;
 
 public partial class ImageDetailPage : System.Web.UI.Page
 {
-    string mydj, MySql;
+    string mydj, myid;
     protected void Page_Load(object sender, EventArgs e)
     {
 
@@ -20,7 +20,7 @@ public partial class ImageDetailPage : System.Web.UI.Page
         if (!IsPostBack)
             UPDJ();
 
-        MySql = SQLZR.DelSQLStr(Request.QueryString["id"]);
+        myid = SQLZR.DelSQLStr(Request.QueryString["id"]);
     }
     OleDbConnection conn = ConnDb.CreateConnection();
     private void XXXinXi()
@@ -54,7 +54,7 @@ public partial class ImageDetailPage : System.Web.UI.Page
     {
         OleDbCommand cmd = new OleDbCommand("insert into img_pl(imgid,name,nr,ip)values(@imgid,@name,@nr,@ip)", conn);
         cmd.Parameters.Add(new OleDbParameter("@imgid", OleDbType.VarChar, 50));
-        cmd.Parameters["@imgid"].Value = MySql;
+        cmd.Parameters["@imgid"].Value = myid;
         cmd.Parameters.Add(new OleDbParameter("@name", OleDbType.VarChar, 50));
         cmd.Parameters["@name"].Value = TextBox1.Text;
         cmd.Parameters.Add(new OleDbParameter("@nr", OleDbType.VarChar, 5000));
@@ -69,11 +69,11 @@ public partial class ImageDetailPage : System.Web.UI.Page
     }
     private void UPDJ()
     {
-        int mystr = Convert.ToInt32(mydj) + 1;
-        Label2.Text = mystr.ToString();
+        int DJ = Convert.ToInt32(mydj) + 1;
+        Label2.Text = DJ.ToString();
         OleDbCommand cmd = new OleDbCommand("update img set dj=@dj where myid=@myid", conn);
         cmd.Parameters.Add(new OleDbParameter("@dj", OleDbType.Integer, 8));
-        cmd.Parameters["@dj"].Value = mystr;
+        cmd.Parameters["@dj"].Value = DJ;
         cmd.Parameters.Add(new OleDbParameter("@myid", OleDbType.Integer));
         cmd.Parameters["@myid"].Value = SQLZR.DelSQLStr(Request.QueryString["id"]);
         conn.Open();
@@ -82,10 +82,10 @@ public partial class ImageDetailPage : System.Web.UI.Page
     }
     private void UPPL()
     {
-        int mystr = Convert.ToInt32(Label5.Text) + 1;
+        int PL = Convert.ToInt32(Label5.Text) + 1;
         OleDbCommand cmd = new OleDbCommand("update img set pl=@pl where myid=@myid", conn);
         cmd.Parameters.Add(new OleDbParameter("@pl", OleDbType.Integer, 8));
-        cmd.Parameters["@pl"].Value = mystr;
+        cmd.Parameters["@pl"].Value = PL;
         cmd.Parameters.Add(new OleDbParameter("@myid", OleDbType.Integer));
         cmd.Parameters["@myid"].Value = SQLZR.DelSQLStr(Request.QueryString["id"]);
         conn.Open();
