@@ -51,11 +51,11 @@ public partial class Admin_Main_xx : System.Web.UI.Page
 
     void PLList()
     {
-        OleDbDataAdapter jh = new OleDbDataAdapter("select * from img_pl where imgid=@imgid ORDER BY time DESC", conn);
-        jh.SelectCommand.Parameters.Add(new OleDbParameter("@imgid", OleDbType.Integer));
-        jh.SelectCommand.Parameters["@imgid"].Value = Request.QueryString["id"];
+        OleDbDataAdapter da = new OleDbDataAdapter("select * from img_pl where imgid=@imgid ORDER BY time DESC", conn);
+        da.SelectCommand.Parameters.Add(new OleDbParameter("@imgid", OleDbType.Integer));
+        da.SelectCommand.Parameters["@imgid"].Value = Request.QueryString["id"];
         DataSet ds = new DataSet();
-        jh.Fill(ds, "Newstable");
+        da.Fill(ds, "Newstable");
         DataGrid1.DataSource = ds.Tables["Newstable"].DefaultView;
         DataGrid1.DataBind();
     }

@@ -103,8 +103,6 @@ public partial class ImageDetailPage : System.Web.UI.Page
         if (lastPos < 0)
             return strIP;
 
-        string NewStr;
-        NewStr = strIP.Remove(lastPos);
-        return NewStr + ".*";
+        return strIP.Remove(lastPos) + ".*";
     }
 }

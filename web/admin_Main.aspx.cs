@@ -14,9 +14,9 @@ public partial class admin_Main : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         YZ();
-        OleDbDataAdapter ns = new OleDbDataAdapter("select * from img order by addtime desc", conn);
+        OleDbDataAdapter da = new OleDbDataAdapter("select * from img order by addtime desc", conn);
         DataSet ds = new DataSet();
-        ns.Fill(ds);
+        da.Fill(ds);
         PagedDataSource page = new PagedDataSource();
         page.DataSource = ds.Tables[0].DefaultView;
         page.AllowPaging = true;
@@ -50,7 +50,7 @@ public partial class admin_Main : System.Web.UI.Page
         {
             HyperLink1.NavigateUrl = Request.CurrentExecutionFilePath + "?Page=" + Convert.ToString(currentPageIndex - 1);
         }
-        this.HyperLink3.NavigateUrl = "?Page=" + "1";
+        this.HyperLink3.NavigateUrl = "?Page=1";
         if (!page.IsLastPage)
         {
             HyperLink2.NavigateUrl = Request.CurrentExecutionFilePath + "?Page=" + Convert.ToString(currentPageIndex + 1);
